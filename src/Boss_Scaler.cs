@@ -115,7 +115,7 @@ public class Boss_Scaler : Character, ITakeDamage
         {
             anim.SetBool("IsRun", true);
 
-            dir = value > 0 ? 1 : -1;
+            dir = value > 0 ? -1 : 1;
         }
         else
         {

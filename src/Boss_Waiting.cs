@@ -44,10 +44,10 @@ public class Boss_Waiting : Character, ITakeDamage
         UIManager.instance.bossName.text = bossName;
         bossHp.value = 1;
         UIManager.instance.bossHpArea.SetActive(true);
+        GameManager.instance.music_sound.ChangeMusic(3);
         // Hides itself if its one-time flag was already cleared, which also runs OnDisable and
         // hides the bar.
         gameObject.SetActive(GameManager.instance.oneTime[activeListIndex]);
-        GameManager.instance.music_sound.ChangeMusic(3);
     }
 
     private void Attack()

@@ -99,6 +99,28 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void ScalerMovesTowardThePlayerBetweenAtkDisAndDisMin()
+    {
+        Fight("ToScaler");
+        Transform scaler = Find("Boss_Scaler").transform;
+        player.transform.position = scaler.position + new Vector3(-3, 0);
+        Wait(0.1f);
+
+        Assert.True(scaler.position.x - player.transform.position.x < 3);
+        Assert.Null(Find("Wave(Clone)"));
+    }
+
+    [Fact]
+    public void ABeatenWaitingLeavesTheNormalMusicPlaying()
+    {
+        GameManager.instance.oneTime[5] = false;
+        Enter("ToWaiting");
+
+        Assert.False(Find("Boss_Waiting").activeSelf);
+        Assert.Equal("Village", Music());
+    }
+
+    [Fact]
     public void HiderShootsAlongItsLineTeleportsWhenHitAndDies()
     {
         Fight("ToHider");

@@ -118,7 +118,7 @@ public class BonfireTests : GameTest
     }
 
     [Fact]
-    public void InlayingTheComboSparTurnsOnTheSwordsComboWhenTheBonfireCloses()
+    public void InlayingTheComboSparTurnsOnTheSwordsComboWhenTheBonfireClosesAndAfterARestart()
     {
         Touch("Player", "Salt");
         OpenBonfire(3);
@@ -133,6 +133,11 @@ public class BonfireTests : GameTest
         Hit("Boss_MSK");
         Assert.Equal("1", Text("Canvas/HitsText"));
         Assert.Equal(11, player.atk);
+
+        Restart();
+        Fight("ToMSK");
+        Hit("Boss_MSK");
+        Assert.Equal("1", Text("Canvas/HitsText"));
     }
 
     [Fact]

@@ -55,10 +55,12 @@ public class BossTests : GameTest
     {
         Fight("ToMSK");
         Boss_MSK msk = Get<Boss_MSK>("Boss_MSK");
+        Material mask = msk.se.material;
         Hit("Boss_MSK");
-        Assert.Equal(3, msk.se.msk_size);
-        Wait(0.6f);
-        Assert.Equal(1, msk.se.msk_size);
+        Wait(0.1f);
+        Assert.Equal(3, mask.GetFloat("_MskSize"));
+        Wait(0.5f);
+        Assert.Equal(1, mask.GetFloat("_MskSize"));
 
         msk.hp = 45;
         Hit("Boss_MSK");
@@ -66,7 +68,7 @@ public class BossTests : GameTest
         Assert.Equal(0.75f, msk.atkRestTime);
         Assert.Equal(Color.red, msk.GetComponent<SpriteRenderer>().color);
         Wait(0.6f);
-        Assert.Equal(2, msk.se.msk_size);
+        Assert.Equal(2, mask.GetFloat("_MskSize"));
     }
 
     [Fact]
@@ -150,6 +152,7 @@ public class BossTests : GameTest
         Assert.Equal(1.5f, hider.atkCoolDown);
         Vector3 stageTwo = hider.transform.position;
         Assert.Contains(stageTwo, new[] { "Point1", "Point3", "Point5" }.Select(p => Find(p).transform.position));
+        player.transform.position = new Vector3(10, 0);
         Hit("Boss_Hider");
         Assert.Equal(stageTwo, hider.transform.position);
     }
@@ -213,6 +216,22 @@ public class BossTests : GameTest
         Kill("Boss_Avenger");
         Assert.Null(Find("Boss_Avenger"));
         AssertBeaten(6);
+    }
+
+    [Fact]
+    public void AWolfAttacksRestsAndThenFollowsIntoItsNextAttack()
+    {
+        Fight("ToAvenger");
+        Hit("Boss_Avenger");
+        Enemy wolf = Get<Enemy>("Wolf(Clone)");
+        player.transform.position = wolf.transform.position + new Vector3(-1, 0);
+        Wait(0.1f);
+        Assert.Equal(EnemyState.Attack, wolf.enemyState);
+
+        Wait(0.4f);
+        Assert.Equal(EnemyState.AtkRest, wolf.enemyState);
+        Wait(1);
+        Assert.Equal(2, wolf.GetComponent<Animator>().triggers.Count);
     }
 
     [Fact]

@@ -24,6 +24,8 @@ public class PlayTests : GameTest
         Assert.Equal("Old Man", Text("Canvas/Dialogue/Name"));
         Assert.Equal("A m", Text("Canvas/Dialogue/Text"));
         Assert.False(player.canMove);
+        Send("Player", "Attack");
+        Assert.False(player.sword.GetComponent<Collider2D>().enabled);
 
         Tap();
         Assert.Equal("A masked one waits past the gate.", Text("Canvas/Dialogue/Text"));
@@ -104,12 +106,15 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void AnEnemysAttackLowersThePlayersHpThroughDamageJudge()
+    public void AnEnemysAttackLowersThePlayersHpThroughDamageJudgeByAtLeastOne()
     {
         Fight("ToMSK");
         Touch("Boss_MSK/AtkCollider", "Player");
-
         Assert.Equal(87, player.hp);
+
+        player.def = 50;
+        Touch("Boss_MSK/AtkCollider", "Player");
+        Assert.Equal(86, player.hp);
     }
 
     [Fact]

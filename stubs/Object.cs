@@ -242,8 +242,6 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public bool CompareTag(string other) { return gameObject.CompareTag(other); }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }

@@ -183,7 +183,6 @@ public static class Scenes
         template.values = new List<int> { 10, 2 };
         template.playerV = new OneCharacter { _atk = 10, _def = 2, _maxhp = 100, _maxmp = 50 };
         template.haveDots = 1;
-        template.skillLevels = new int[0];
         template.sceneIndex = 0;
         template.activeDiary = new[] { 0 };
         // 0 part, 1 salt, 2 to 6 the bosses.

@@ -111,9 +111,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
-
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        private static readonly System.Random random = new System.Random();
 
         // The max is left out.
         public static int Range(int min, int max) { return min < max ? random.Next(min, max) : min; }

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -273,8 +271,6 @@ namespace UnityEngine
                 foreach (Transform child in children) child.position += delta;
             }
         }
-
-        public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index) { return children[index]; }
 

@@ -383,7 +383,7 @@ public static class Scenes
         Set(boss, "b_m_t", trigger);
         Set(boss, "fallItems", new[] { items[0], items[3] });
         Set(boss, "fallMinCount", new[] { 10, 1 });
-        Set(boss, "fallMaxCount", new[] { 21, 4 });
+        Set(boss, "fallMaxCount", new[] { 20, 3 });
         if (trigger != null)
         {
             trigger.boss_msk = body;

@@ -90,8 +90,8 @@ public class Backpack : MonoBehaviour,IStarted
     public void ChangItemNum(int _itemindex,int _num){
         int temp;
         myBackpack.TryGetValue(_itemindex,out temp);
-        // A missing key reads as 0, so a new item is added even if _num is negative.
-        if(temp==0){
+        // A missing key reads as 0; a change that leaves no stock stores no key.
+        if(temp==0&&_num>0){
             myBackpack.Add(_itemindex,_num);
         }
         else{

@@ -193,9 +193,14 @@ public class Boss_Avenger : Character, ITakeDamage
     /// <returns>被攻击时血量伤害</returns>
     public float TakeDamage(float hpdam)
     {
+        // A dead boss waits for Destroy and takes no more hits.
+        if (hp <= 0) return 0;
         hp -= hpdam;
-        // Death destroys the object, but the rest of this method still runs for this call.
-        if (hp <= 0) Death();
+        if (hp <= 0)
+        {
+            Death();
+            return hpdam;
+        }
         //实时更新血量
         bossHp.value = hp / maxhp;
         
@@ -243,9 +248,7 @@ public class Boss_Avenger : Character, ITakeDamage
         //掉落随机大小物品
         for (int i = 0; i < fallItems.Length; i++)
         {
-            // The int Range leaves out the max, so counts fall from fallMinCount to fallMaxCount
-            // minus 1.
-            int count = UnityEngine.Random.Range(fallMinCount[i], fallMaxCount[i]);
+            int count = UnityEngine.Random.Range(fallMinCount[i], fallMaxCount[i] + 1);
             if (count > 0)
                 UIManager.instance.backpack.ChangItemNum(fallItems[i].itemIndex, count);
         }

@@ -179,6 +179,7 @@ public class Boss_Hider :  Character, ITakeDamage
         if (hp <= 0)
         {
             Death();
+            return hpdam;
         }
 
         // Stage two starts once at 40 percent health with a 1.5 s cooldown and an immediate
@@ -206,8 +207,7 @@ public class Boss_Hider :  Character, ITakeDamage
     {
         for (int i = 0; i < fallItems.Length; ++i)
         {
-            // The int Random.Range excludes the max, so each count lies in [min, max - 1].
-            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i]);
+            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i] + 1);
 
             if (randomNum > 0)
             {

@@ -171,6 +171,8 @@ public class Boss_MSK : Character, ITakeDamage
 
     public float TakeDamage(float hpdam)
     {
+        // A dead boss waits for Destroy and takes no more hits.
+        if (hp <= 0) return 0;
         hp -= hpdam;
 
         bossHp.value = hp / maxhp;
@@ -222,8 +224,7 @@ public class Boss_MSK : Character, ITakeDamage
     {
         for (int i = 0; i < fallItems.Length; ++i)
         {
-            // The max is exclusive, giving counts in [min, max - 1].
-            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i]);
+            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i] + 1);
 
             if (randomNum > 0)
             {

@@ -187,6 +187,8 @@ public class Boss_Scaler : Character, ITakeDamage
     {
         Debug.Log("Boss_Scaler take damage");
 
+        // A dead boss waits for Destroy and takes no more hits.
+        if (hp <= 0) return 0;
         hp -= hpdam;
 
         bossHp.value = hp / maxhp;
@@ -210,7 +212,7 @@ public class Boss_Scaler : Character, ITakeDamage
     {
         for (int i = 0; i < fallItems.Length; ++i)
         {
-            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i]);
+            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i] + 1);
 
             if (randomNum > 0)
             {

@@ -120,7 +120,7 @@ public class Boss_Waiting : Character, ITakeDamage
     {
         for (int i = 0; i < fallItems.Length; ++i)
         {
-            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i]);
+            int randomNum = Random.Range(fallMinCount[i], fallMaxCount[i] + 1);
 
             if (randomNum > 0)
             {

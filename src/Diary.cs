@@ -39,6 +39,7 @@ public class Diary : MonoBehaviour,IStarted
             temps.GetComponent<Image>().color=Color.white;
             temps.GetComponent<Image>().raycastTarget=true;
         }
+        if(activeDiary.Length==0)return;
         //展示第一个
         showText.text = menuContent.diary[activeDiary[0]];
             //将第一个设置为灰

@@ -35,7 +35,7 @@ public class Sword : MonoBehaviour
     void Update()
     {
         // After keepTime seconds without a hit, the combo count and atk return to base.
-        if (isPluralHits)
+        if (hitsCounts > 0)
         {
             hitTimer += Time.deltaTime;
             if (hitTimer > keepTime)

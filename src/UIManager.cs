@@ -62,6 +62,7 @@ public class UIManager : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         DontDestroyOnLoad(eventsystem);

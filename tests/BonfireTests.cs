@@ -58,6 +58,12 @@ public class BonfireTests : GameTest
         Assert.False(backpack.myBackpack.ContainsKey(1));
         Assert.Equal(0, backpack.GetItemNumber(1));
         Assert.Equal("失去Iron:-5个", Text("Canvas/TextArea/Back0/Text"));
+
+        backpack.ChangItemNum(2, -1);
+        backpack.ChangItemNum(3, 0);
+        backpack.ChangItemNum(3, 1);
+        Assert.False(backpack.myBackpack.ContainsKey(2));
+        Assert.Equal(1, backpack.GetItemNumber(3));
     }
 
     [Fact]
@@ -115,6 +121,10 @@ public class BonfireTests : GameTest
 
         Send(Menu + "Diary/Content/Button1", "OnClick");
         Assert.Equal("The salt tastes of the sea.", Text(Menu + "Diary/ShowText"));
+
+        UIManager.instance.diary.activeDiary = new int[0];
+        Send("BonfireMenu", "Click", 2);
+        Assert.True(Find("Diary").activeSelf);
     }
 
     [Fact]

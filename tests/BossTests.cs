@@ -10,9 +10,11 @@ public class BossTests : GameTest
         Enter("ToVillage");
     }
 
+    // Two hits in one frame: the second lands before the boss is gone.
     private static void Kill(string boss)
     {
         Get<Character>(boss).hp = 1;
+        Hit(boss);
         Hit(boss);
         Wait(0.1f);
     }
@@ -138,6 +140,7 @@ public class BossTests : GameTest
         Kill("Boss_Hider");
         Assert.Null(Find("Bullet(Clone)"));
         Assert.False(Find("Boss_Hider").activeSelf);
+        Assert.Equal(3, Get<Boss_Hider>("Boss_Hider").atkCoolDown);
         AssertBeaten(4);
     }
 
@@ -215,6 +218,7 @@ public class BossTests : GameTest
 
         Kill("Boss_Avenger");
         Assert.Null(Find("Boss_Avenger"));
+        Assert.Single(World.All, o => o.name == "Wolf(Clone)");
         AssertBeaten(6);
     }
 

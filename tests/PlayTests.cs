@@ -103,6 +103,11 @@ public class PlayTests : GameTest
         Wait(2.1f);
         Assert.Equal(10, player.atk);
         Assert.Equal("", Text("Canvas/HitsText"));
+
+        Hit("Boss_MSK");
+        player.sword.PluralHits(false);
+        Wait(2.1f);
+        Assert.Equal(10, player.atk);
     }
 
     [Fact]

@@ -332,11 +332,11 @@ public static class Scenes
         wolf.tag = "Enemy";
         wolf.AddComponent<Rigidbody2D>();
         wolf.AddComponent<Animator>().clips["IsAtk"] = a => new[] { (0.4f, "Atk_End") };
-        Boss_Avenger_Wlof wlof = wolf.AddComponent<Boss_Avenger_Wlof>();
-        wlof.maxhp = 20;
-        wlof.moveSpeed = 4;
-        wlof.atkdis = 1.5f;
-        wlof.atkRestTime = 1;
+        Boss_Avenger_Wolf wolfEnemy = wolf.AddComponent<Boss_Avenger_Wolf>();
+        wolfEnemy.maxhp = 20;
+        wolfEnemy.moveSpeed = 4;
+        wolfEnemy.atkdis = 1.5f;
+        wolfEnemy.atkRestTime = 1;
         AtkCollider(wolf);
         avenger.enemyBabys = World.Prefab(wolf);
 

@@ -83,7 +83,7 @@ public class Boss_Avenger : Character, ITakeDamage
         sp = GetComponent<SpriteRenderer>();
         OneAtk oneAtk = new OneAtk
         {
-            aktRole = this,
+            atkRole = this,
             defRole = Player.instance
         };
         GetComponentInChildren<EnemyAtkCollider>().oneAtk = oneAtk;

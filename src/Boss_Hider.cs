@@ -117,7 +117,7 @@ public class Boss_Hider :  Character, ITakeDamage
 
         var temp = Instantiate(attack1Object, par.transform.position, Quaternion.identity);
 
-        temp.GetComponent<Enemy_Bullet>().oneAtk.aktRole = this;
+        temp.GetComponent<Enemy_Bullet>().oneAtk.atkRole = this;
         Vector3 dir = (line.GetPosition(1) - line.GetPosition(0)).normalized;
         // Turns the local-space line direction back into world space for the bullet.
         if (transform.localEulerAngles.y != 0)

@@ -64,7 +64,7 @@ public class Boss_MSK : Character, ITakeDamage
 
         OneAtk temp = new OneAtk()
         {
-            aktRole = this,
+            atkRole = this,
             defRole = Player.instance
         };
 

@@ -8,7 +8,7 @@ public class Boss_Scaler_AtkC : MonoBehaviour
 
     private void Start()
     {
-        onceAtk.aktRole = FindObjectOfType<Boss_Scaler>();
+        onceAtk.atkRole = FindObjectOfType<Boss_Scaler>();
         onceAtk.defRole = Player.instance;
     }
 

@@ -16,7 +16,7 @@ public class DamageJudge : MonoBehaviour
     /// </summary>
     public void ADamage(OneAtk oneAtk)
     {
-        int damage = Mathf.Max(1, oneAtk.aktRole.atk - oneAtk.defRole.def);
+        int damage = Mathf.Max(1, oneAtk.atkRole.atk - oneAtk.defRole.def);
         oneAtk.defRole.GetComponent<ITakeDamage>().TakeDamage(damage);
         Instantiate(damageNumber, oneAtk.defRole.transform.position, Quaternion.identity).ShowDamageNum(damage);
     }

@@ -68,10 +68,10 @@ public class Diary : MonoBehaviour,IStarted
     /// <summary>
     /// Duplicates are ignored, so the update message shows only for a new entry.
     /// </summary>
-    public void ActiveOneDiary(int _diartIndex){
+    public void ActiveOneDiary(int _diaryIndex){
         List<int> oneList=activeDiary.ToList<int>();
-        if(oneList.Contains(_diartIndex))return;
-        oneList.Add(_diartIndex);
+        if(oneList.Contains(_diaryIndex))return;
+        oneList.Add(_diaryIndex);
         // A new array replaces the old one, so anyone holding the old reference does not see the
         // new entry.
         activeDiary=oneList.ToArray();

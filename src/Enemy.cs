@@ -27,7 +27,7 @@ public class Enemy : Character, ITakeDamage
 
         OneAtk temp = new OneAtk()
         {
-            aktRole = this,
+            atkRole = this,
             defRole = Player.instance
         };
 

@@ -27,7 +27,7 @@ public class Inlay : MonoBehaviour,IStarted
     private int nowScrollIndex;
 
     //当前选择的精灵索引
-    int sclectSparIndex;
+    int selectSparIndex;
 
     private bool isCanInlay;
     
@@ -78,7 +78,7 @@ public class Inlay : MonoBehaviour,IStarted
             Image temp1=temp.GetComponent<Image>();
             temp1.color=Color.grey;
             temp1.raycastTarget=false;
-            sclectSparIndex=i;
+            selectSparIndex=i;
                 }
                     //将滚动条开启
                 temp.SetActive(true);
@@ -113,7 +113,7 @@ public class Inlay : MonoBehaviour,IStarted
     /// <param name="_sparsindex">索引值</param>
     public void ChangeSelect(int _sparsindex,int _scrollIndex){
         // The check compares spar indices, so picking the already selected spar changes nothing.
-        if(sclectSparIndex==_sparsindex)return;
+        if(selectSparIndex==_sparsindex)return;
         //改变滚动条为灰色
         Image temp=content.transform.GetChild(_scrollIndex).gameObject.GetComponent<Image>();
             //将当前按钮设置为灰色不能射线检测
@@ -126,7 +126,7 @@ public class Inlay : MonoBehaviour,IStarted
         temp1.raycastTarget=true;
         nowScrollIndex=_scrollIndex;
         //改变当前选择的精灵
-        sclectSparIndex=_sparsindex;
+        selectSparIndex=_sparsindex;
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ public class Inlay : MonoBehaviour,IStarted
         {
             // If the chosen spar is already in some slot, that slot takes what the current slot
             // held, so a spar never sits in two slots.
-            if(inlay_of_spars[i]==sclectSparIndex+1){
+            if(inlay_of_spars[i]==selectSparIndex+1){
                 inlay_of_spars[i]=inlay_of_spars[nowSlotIndex];
                 //判断是否为空
                 if(inlay_of_spars[i]==0){
@@ -167,9 +167,9 @@ public class Inlay : MonoBehaviour,IStarted
             }
         }
         // Writing the current slot last means a spar already in this same slot just stays there.
-        inlay_of_spars[nowSlotIndex]=sclectSparIndex+1;
-        expain.text=information.diary[sclectSparIndex];
-        inlay_slots[nowSlotIndex].Started(sparsIndex[sclectSparIndex].itemImage);
+        inlay_of_spars[nowSlotIndex]=selectSparIndex+1;
+        expain.text=information.diary[selectSparIndex];
+        inlay_slots[nowSlotIndex].Started(sparsIndex[selectSparIndex].itemImage);
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ public struct OneCharacter
 public struct OneAtk
 {
 
-    public Character aktRole;
+    public Character atkRole;
     public Character defRole;
 }
 

@@ -28,7 +28,7 @@ public class Sword : MonoBehaviour
         swordCollider = GetComponent<BoxCollider2D>();
         audioSource = GetComponent<AudioSource>();
         player = Player.instance;
-        oneAtk.aktRole = player;
+        oneAtk.atkRole = player;
     }
 
     // Update is called once per frame

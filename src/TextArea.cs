@@ -32,7 +32,7 @@ public class TextArea : MonoBehaviour
         // A running loop only needs a redraw to show the new entry.
         if (isShow)
         {
-            UpdateOnece();
+            UpdateOnce();
             return;
         }
         else
@@ -47,7 +47,7 @@ public class TextArea : MonoBehaviour
         // The head stays about one second before removal, so notices leave one per second.
         while (waitForShow.Count > 0)
         {
-            UpdateOnece();
+            UpdateOnce();
             yield return seconds;
             waitForShow.Dequeue();
         }
@@ -57,7 +57,7 @@ public class TextArea : MonoBehaviour
     }
 
 
-    void UpdateOnece()
+    void UpdateOnce()
     {
         string[] allStrings = waitForShow.ToArray();
         int i = 0;

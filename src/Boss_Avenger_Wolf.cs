@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Boss_Avenger_Wlof : Enemy
+public class Boss_Avenger_Wolf : Enemy
 {
 
 

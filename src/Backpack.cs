@@ -61,12 +61,12 @@ public class Backpack : MonoBehaviour,IStarted
         content.transform.GetChild(0).GetComponent<Image>().color=Color.gray;
             //将第一个设置为不能射线检测
         content.transform.GetChild(0).GetComponent<Image>().raycastTarget=false;
-        // Index 0 is now the greyed button; ShowDiary restores it when another is picked.
+        // Index 0 is now the greyed button; ShowItem restores it when another is picked.
         nowIndex=0;
         Debug.Log("Bag Start");
     }
 
-    public void ShowDiary(int _itemIndex,int _index){
+    public void ShowItem(int _itemIndex,int _index){
         // Clicking the already selected button does nothing, since it is not raycast anyway.
         if(_index==nowIndex)return;
         //显示物品的说明

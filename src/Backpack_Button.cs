@@ -36,7 +36,7 @@ public class Backpack_Button : MonoBehaviour
     /// The item index picks the text and the button index picks which button to grey.
     /// </summary>
     public void OnClick(){
-        backpack.ShowDiary(itemIndex,index);
+        backpack.ShowItem(itemIndex,index);
     }
 
 }

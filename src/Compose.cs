@@ -51,7 +51,7 @@ public class Compose : MonoBehaviour,IStarted
             item.GetComponent<Image>().raycastTarget=true;
         }
         //子物体开启的数量
-        int haveSelf=0;
+        int shownCount=0;
         bool findFirst=false;
         for (int i = 0; i < composes.Length; i++)
         {
@@ -65,17 +65,17 @@ public class Compose : MonoBehaviour,IStarted
                     break;
                 }
             if(isFind){
-                GameObject M=content.transform.GetChild(haveSelf).gameObject;
-                M.SetActive(true);
+                GameObject button=content.transform.GetChild(shownCount).gameObject;
+                button.SetActive(true);
                 Item item=composes[i].outItem;
-                M.GetComponent<Compose_Button>().ChangeOneButton(item.itemImage,item.itemName,i,haveSelf);
+                button.GetComponent<Compose_Button>().ChangeOneButton(item.itemImage,item.itemName,i,shownCount);
                 // The first listed recipe is shown and greyed at once, so the panel is never left
                 // blank.
-                if(haveSelf==0){
-                    ShowCompose_1(i,haveSelf);
+                if(shownCount==0){
+                    ShowCompose_1(i,shownCount);
                     findFirst=true;
                 }
-                haveSelf++;
+                shownCount++;
             }
         }
         // With no recipe listed, ComposeItem must do nothing, because showComposeIndex would still

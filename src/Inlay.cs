@@ -59,19 +59,19 @@ public class Inlay : MonoBehaviour,IStarted
             item.gameObject.SetActive(false);
         }
         //在滚动条中记录现在持有的精灵数量
-        int par=0;
+        int scrollIndex=0;
         for (int i = 0; i < sparsIndex.Length; i++)
         {
-            // Scroll buttons are only for owned spars; par is the button position and i is the
-            // spar index.
+            // Scroll buttons are only for owned spars; scrollIndex is the button position and i is
+            // the spar index.
             if(backpack.GetItemNumber(sparsIndex[i].itemIndex)>0){
                 //精灵滚动条
-                GameObject temp=content.transform.GetChild(par).gameObject;
+                GameObject temp=content.transform.GetChild(scrollIndex).gameObject;
                     //将滚动条按钮还原
                 temp.GetComponent<Image>().color=Color.white;
                 temp.GetComponent<Image>().raycastTarget=true;
                 // The first owned spar is selected by default and greyed.
-                if(par==0){
+                if(scrollIndex==0){
                     isCanInlay=true;
                     nowScrollIndex=0;
             //将当前按钮设置为灰色不能射线检测
@@ -83,9 +83,9 @@ public class Inlay : MonoBehaviour,IStarted
                     //将滚动条开启
                 temp.SetActive(true);
                     //进行滚动条赋值
-                temp.GetComponent<Inlay_Button>().ChangeOneButton(sparsIndex[i].itemImage,sparsIndex[i].itemName,par,i);
+                temp.GetComponent<Inlay_Button>().ChangeOneButton(sparsIndex[i].itemImage,sparsIndex[i].itemName,scrollIndex,i);
                     //滚动条索引自增
-                par++;
+                scrollIndex++;
             }
             
         }
@@ -95,8 +95,7 @@ public class Inlay : MonoBehaviour,IStarted
             inlay_slots[i].back.color=Color.white;
             // Slot values are spar index plus one, e.g. 2 shows sparsIndex[1].
             if(inlay_of_spars[i]>0){
-                int tempIndex=inlay_of_spars[i]-1;
-                inlay_slots[i].Started(sparsIndex[tempIndex].itemImage);
+                inlay_slots[i].Started(sparsIndex[inlay_of_spars[i]-1].itemImage);
             }
             else{
                 inlay_slots[i].Started(null);

@@ -142,11 +142,6 @@ public class SaveAndLoad : MonoBehaviour
         sd.oneTime = newBools;
         sd.versions = beginsd.versions;
 
-        if (sd.levels == 0)
-        {
-            sd.levels = 0;
-        }
-
         SaveByJson();
     }
 
